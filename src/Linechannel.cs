@@ -1,0 +1,6 @@
+namespace openvpnlb {
+    public class Linechannel {
+        public string ChannelName { get; set; }
+        public string ChannelType { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace openvpnlb {
+    public enum ProxyRouteMode {
+        Global,
+        ForeignOnly
+    }
+}
