@@ -37,6 +37,7 @@ namespace openvpnlb {
             int added = 0;
             List<string> failures = new List<string>();
             foreach (string[] route in ReadRoutes(routeListPath)) {
+                VPNHelper.RunCommand("route.exe", "delete " + route[0], RouteTimeoutMilliseconds);
                 VPNHelper.RasDialResult result = VPNHelper.RunCommand("route.exe", "add " + route[0] + " mask " + route[1] + " " + localGateway + " metric 5", RouteTimeoutMilliseconds);
                 if (result.ExitCode == 0) {
                     added++;
