@@ -70,6 +70,7 @@ namespace openvpnlb.Tests {
             Statuses.Clear();
             Find<Button>(form, "butOK").PerformClick();
             WaitFor(() => Statuses.Any(s => s.StartsWith("拨号") || s.Contains("代理模式") || s.Contains("只代理国外")));
+            WaitFor(() => Find<Label>(form, "labelExpireValue").Text != "查询中...");
             Pump(300);
         }
 
