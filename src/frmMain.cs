@@ -1369,7 +1369,7 @@ namespace openvpnlb {
         }
 
         private string QueryAccountExpireTime(string username) {
-            string connectionString = "Server=db.example;Database=radius;Uid=root;Pwd=YOUR_DB_PASSWORD;Charset=utf8;SslMode=None;Connection Timeout=5;Default Command Timeout=8;Convert Zero Datetime=True;Allow Zero Datetime=True;";
+            string connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["radius"].ConnectionString;
             using (MySqlConnection connection = new MySqlConnection(connectionString)) {
                 connection.Open();
                 string value = QueryFreeRadiusExpiration(connection, username);
