@@ -29,7 +29,7 @@ namespace openvpnlb.Tests {
                 frmMain form = Open();
                 Pump(1000);
                 Assert.Equal("飞鸟代理IP客户端: 获取服务器列表失败，请检查网络或联系客服。", Assert.Single(Dialogs));
-                Assert.Equal(0, Find<ComboBox>(form, "cmbLine").Items.Count);
+                Assert.Empty(Find<ComboBox>(form, "cmbLine").Items);
                 Assert.True(Find<PictureBox>(form, "pictureBox1").Visible);
                 Assert.False(Find<WebBrowser>(form, "webBrowserLeftContent").Visible);
             } finally {
