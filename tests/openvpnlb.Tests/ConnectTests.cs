@@ -36,6 +36,17 @@ namespace openvpnlb.Tests {
         }
 
         [Fact]
+        public void DialingAnotherLineUpdatesThePhonebookEntryInPlace() {
+            frmMain form = Open();
+            Connect(form, "日本1号 L2TP", "alice", "wrong");
+            Connect(form, "香港1号 PPTP", "alice", "wrong");
+
+            string phoneBook = File.ReadAllText(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Microsoft", "Network", "Connections", "Pbk", "rasphone.pbk"));
+            Assert.Single(phoneBook.Split('\n'), line => line == "[飞鸟代理]");
+            Assert.Contains("Device=WAN Miniport (PPTP)\nVpnStrategy=1\nIpPrioritizeRemote=1\nPhoneNumber=hk1.vpn.example\n", phoneBook);
+        }
+
+        [Fact]
         public void DisconnectingHangsUpAndResetsTheExpiry() {
             frmMain form = Open();
             Connect(form, "香港1号 PPTP", "alice", "alice123");
