@@ -385,6 +385,9 @@ namespace openvpnlb {
         }
 
         private void OpenUrlInDefaultBrowser(string url) {
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps))
+                return;
             try {
                 Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
             } catch {

@@ -1,4 +1,6 @@
+using System;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -19,6 +21,18 @@ namespace openvpnlb.Tests {
             WaitFor(() => Find<WebBrowser>(form, "webBrowserLeftContent").Visible);
             Assert.False(Find<PictureBox>(form, "pictureBox1").Visible);
             Assert.Equal("http://mirror2.example/down/news.html", Field<string>(form, "activeLeftContentUrl"));
+
+            // The news page loads in the panel; a link of it to a local file is not handed to the shell,
+            // which would open or run it (under Mono the shell launch fails and throws out of the handler).
+            WebBrowser browser = Find<WebBrowser>(form, "webBrowserLeftContent");
+            Assert.False(Navigate(browser, "http://mirror2.example/down/news.html").Cancel);
+            Assert.True(Navigate(browser, new Uri(Path.Combine(StateDirectory, "notes.txt")).ToString()).Cancel);
+        }
+
+        private static WebBrowserNavigatingEventArgs Navigate(WebBrowser browser, string url) {
+            WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(url), string.Empty);
+            typeof(WebBrowser).GetMethod("OnNavigating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { e });
+            return e;
         }
 
         [Fact]
