@@ -2,11 +2,11 @@
 -- FreeRADIUS's radcheck, and user_account, a table of the kind the program's schema scan finds
 -- (a user column and an expiry column), with the accounts of stubs/accounts.txt:
 -- alice expires in radcheck, bob only in user_account, carol has no expiry.
--- The program reaches it as radius/radius on 127.0.0.1 (stubs/run points its config there).
--- Load: mysql < stubs/radius.sql
+-- The program reaches it as radius/radius on 127.0.0.1 (stubs/run points its config there), over TLS only.
+-- Load: bash stubs/radius-db (TLS on, then this file)
 CREATE DATABASE IF NOT EXISTS radius;
-CREATE USER IF NOT EXISTS 'radius'@'127.0.0.1' IDENTIFIED BY 'radius';
-CREATE USER IF NOT EXISTS 'radius'@'localhost' IDENTIFIED BY 'radius';
+CREATE OR REPLACE USER 'radius'@'127.0.0.1' IDENTIFIED BY 'radius' REQUIRE SSL;
+CREATE OR REPLACE USER 'radius'@'localhost' IDENTIFIED BY 'radius' REQUIRE SSL;
 GRANT ALL PRIVILEGES ON radius.* TO 'radius'@'127.0.0.1';
 GRANT ALL PRIVILEGES ON radius.* TO 'radius'@'localhost';
 USE radius;
