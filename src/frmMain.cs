@@ -741,7 +741,7 @@ namespace openvpnlb {
             bool uninstalled = !getTapInstallStatus();
             RefreshTapButtonText();
 
-            if (uninstalled || result.ExitCode == 0) {
+            if (uninstalled) {
                 SetStatusText("虚拟网卡卸载成功！");
                 if (showMessage) {
                     ShowTapPopup("虚拟网卡卸载成功！", MessageBoxIcon.Information);
@@ -1083,7 +1083,7 @@ namespace openvpnlb {
                     }
                     BeginInvoke(updatetoolstripstatusLabeltext, "获取线路地址...");
                     BeginInvoke(updatenotify, 1);
-                    string serverip = Dns.GetHostAddresses(txtServerIP.Text.ToString())[0].ToString();
+                    string serverip = Dns.GetHostAddresses(serverIp)[0].ToString();
                     string serverport = txtPort.Text.ToString();
                     BeginInvoke(updatetoolstripstatusLabeltext, "开启代理...");
                     string obfsproxyParameter = string.Format("obfs2 socks 127.0.0.1:{0}", new Random().Next(10000, 59999));
@@ -1095,7 +1095,7 @@ namespace openvpnlb {
                     obfsProxyProcess.Start();
                     BeginInvoke(updatetoolstripstatusLabeltext, "必要信息写入文件...");
                     string authFile = Path.Combine(fun.GetCacheDirectory(), "openvpn.data");
-                    File.WriteAllLines(authFile, new string[] { txtUerName.Text.ToString(), txtPassWord.Text.ToString() }); //文件写信息
+                    File.WriteAllLines(authFile, new string[] { userName, password }); //文件写信息
                     BeginInvoke(updatetoolstripstatusLabeltext, "开始创建连接...");
                     string parameter = BuildOpenVpnArguments(txtKey.Text + ".dat", serverip, serverport, authFile);
                     process = new Process();
