@@ -38,7 +38,7 @@ namespace openvpnlb {
             LoadProxyModeConfig();
             userName = fun.Get_UserId_Config();
             passWord = fun.Get_PassWord_Config();
-            txtUerName.Text = userName;
+            txtUserName.Text = userName;
             txtPassWord.Text = passWord;
             isLoadingProxyMode = false;
         }
@@ -131,7 +131,7 @@ namespace openvpnlb {
             butTapStatus.Enabled = isEnabled;
             butOK.Enabled = isEnabled;
             butClose.Enabled = !isEnabled;
-            txtUerName.Enabled = isEnabled;
+            txtUserName.Enabled = isEnabled;
             txtPassWord.Enabled = isEnabled;
             cmbLine.Enabled = isEnabled;
 
@@ -283,9 +283,9 @@ namespace openvpnlb {
 
             panel1.BackColor = panelBackground;
             panelProxyMode.BackColor = panelBackground;
-            txtUerName.BackColor = inputBackColor;
+            txtUserName.BackColor = inputBackColor;
             txtPassWord.BackColor = inputBackColor;
-            txtUerName.ForeColor = textColor;
+            txtUserName.ForeColor = textColor;
             txtPassWord.ForeColor = textColor;
             txtPassWord.UseSystemPasswordChar = true;
             cmbLine.BackColor = inputBackColor;
@@ -733,8 +733,8 @@ namespace openvpnlb {
             SetStatusText("开始卸载虚拟网卡...");
             TapCommandResult result = DeleteTapAdaptersByTapCtl();
             if (getTapInstallStatus() && File.Exists(driverInstaller)) {
-                TapCommandResult uninstallyResult = RunTapCommand(driverInstaller, "remove TAP0901", driverDirectory);
-                result = uninstallyResult.ExitCode == 0 ? uninstallyResult : new TapCommandResult(uninstallyResult.ExitCode, result.GetSummary() + " " + uninstallyResult.Output, uninstallyResult.Error);
+                TapCommandResult uninstallResult = RunTapCommand(driverInstaller, "remove TAP0901", driverDirectory);
+                result = uninstallResult.ExitCode == 0 ? uninstallResult : new TapCommandResult(uninstallResult.ExitCode, result.GetSummary() + " " + uninstallResult.Output, uninstallResult.Error);
             }
 
             Thread.Sleep(1200);
@@ -792,7 +792,7 @@ namespace openvpnlb {
             }
         }
 
-        private void Form1_Load(object sender, EventArgs e) {
+        private void frmMain_Load(object sender, EventArgs e) {
             updatetoolstripstatusLabeltext = new UpdatetoolStripStatusLabelText(UpdatetoolStripStatusLabelTextMethod);
             updatebuttapstatustext = new UpdatebutTapStatusText(UpdatebutTapStatusTextMethod);
             updatebuttapstatusenable = new UpdatebutTapStatusEnable(UpdatebutTapStatusEnableMethod);
@@ -884,7 +884,7 @@ namespace openvpnlb {
             txtServerIP.Text = GetTagValue(cmbLine.SelectedValue.ToString(), "serverip");
             txtPort.Text = GetTagValue(cmbLine.SelectedValue.ToString(), "serverPort");
             txtKey.Text = GetTagValue(cmbLine.SelectedValue.ToString(), "key");
-            reseRadioButtont();
+            ResetRadioButtons();
             string line = GetTagValue(cmbLine.SelectedValue.ToString(), "type");
             string[] lineChannelTypes = line.Split('/');
             foreach (string s in lineChannelTypes) {
@@ -895,10 +895,10 @@ namespace openvpnlb {
                 if (s == "OPENVPN")
                     radioButtonOvpn.Enabled = false;
             }
-            reseRadioButtontChecked();
+            CheckDefaultRadioButton();
         }
 
-        private void reseRadioButtont() {
+        private void ResetRadioButtons() {
             this.radioButtonPPTP.Enabled = false;
             this.radioButtonPPTP.Checked = false;
             this.radioButtonL2TP.Enabled = false;
@@ -907,7 +907,7 @@ namespace openvpnlb {
             this.radioButtonOvpn.Checked = false;
         }
 
-        private void reseRadioButtontChecked() {
+        private void CheckDefaultRadioButton() {
             if (radioButtonL2TP.Enabled)
                 radioButtonL2TP.Checked = true;
             else if (radioButtonPPTP.Enabled)
@@ -936,7 +936,7 @@ namespace openvpnlb {
             string selectLineChannel = GetRadioButton(panel1).Text.ToLower();
             bool isOpenvpn = selectLineChannel.Contains("openvpn");
             string serverIp = txtServerIP.Text.ToString();
-            string userName = txtUerName.Text.ToString();
+            string userName = txtUserName.Text.ToString();
             string password = txtPassWord.Text.ToString();
             ProxyRouteMode routeMode = GetSelectedProxyRouteMode();
             Thread thread = new Thread(delegate () {
@@ -1043,7 +1043,7 @@ namespace openvpnlb {
         }
 
         public void ThreadMethodConnecttoServers(bool a) {
-            ThreadMethodConnecttoServers(a, txtServerIP.Text.ToString(), GetRadioButton(panel1).Text.ToLower(), txtUerName.Text.ToString(), txtPassWord.Text.ToString(), GetSelectedProxyRouteMode());
+            ThreadMethodConnecttoServers(a, txtServerIP.Text.ToString(), GetRadioButton(panel1).Text.ToLower(), txtUserName.Text.ToString(), txtPassWord.Text.ToString(), GetSelectedProxyRouteMode());
         }
 
         public void ThreadMethodConnecttoServers(bool a, string serverIp, string connType, string userName, string password, ProxyRouteMode routeMode) {
@@ -1215,7 +1215,7 @@ namespace openvpnlb {
             BeginInvoke(updatenotify, 2);
             vpnConnected = true;
             BeginInvoke((MethodInvoker)RefreshConnectionButtonStyles);
-            LoadAccountExpireTimeAsync(txtUerName.Text.ToString());
+            LoadAccountExpireTimeAsync(txtUserName.Text.ToString());
             if (!openVpnRoutesApplied) {
                 openVpnRoutesApplied = true;
                 ApplySelectedRouteMode(true);
@@ -1327,7 +1327,7 @@ namespace openvpnlb {
 
         }
 
-        private void txtUerName_TextChanged(object sender, EventArgs e) {
+        private void txtUserName_TextChanged(object sender, EventArgs e) {
 
         }
         private void SetExpireTimeText(string text) {
@@ -1746,7 +1746,7 @@ LIMIT 1";
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.txtPassWord = new System.Windows.Forms.TextBox();
-            this.txtUerName = new System.Windows.Forms.TextBox();
+            this.txtUserName = new System.Windows.Forms.TextBox();
             this.butTapStatus = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
@@ -2045,7 +2045,7 @@ LIMIT 1";
             this.groupBox1.Controls.Add(this.label2);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.txtPassWord);
-            this.groupBox1.Controls.Add(this.txtUerName);
+            this.groupBox1.Controls.Add(this.txtUserName);
             this.groupBox1.Controls.Add(this.butTapStatus);
             this.groupBox1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.groupBox1.Font = new System.Drawing.Font("微软雅黑", 9.5F, System.Drawing.FontStyle.Bold);
@@ -2298,15 +2298,15 @@ LIMIT 1";
             this.txtPassWord.Size = new System.Drawing.Size(266, 24);
             this.txtPassWord.TabIndex = 1;
             // 
-            // txtUerName
+            // txtUserName
             // 
-            this.txtUerName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtUerName.Font = new System.Drawing.Font("微软雅黑", 9.5F);
-            this.txtUerName.Location = new System.Drawing.Point(108, 149);
-            this.txtUerName.Name = "txtUerName";
-            this.txtUerName.Size = new System.Drawing.Size(266, 24);
-            this.txtUerName.TabIndex = 0;
-            this.txtUerName.TextChanged += new System.EventHandler(this.txtUerName_TextChanged);
+            this.txtUserName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.txtUserName.Font = new System.Drawing.Font("微软雅黑", 9.5F);
+            this.txtUserName.Location = new System.Drawing.Point(108, 149);
+            this.txtUserName.Name = "txtUserName";
+            this.txtUserName.Size = new System.Drawing.Size(266, 24);
+            this.txtUserName.TabIndex = 0;
+            this.txtUserName.TextChanged += new System.EventHandler(this.txtUserName_TextChanged);
             // 
             // butTapStatus
             // 
@@ -2331,7 +2331,7 @@ LIMIT 1";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "飞鸟代理IP客户端-EXE版--客服V/Q：100000000";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmMain_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.frmMain_Load);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.Panel2.PerformLayout();
@@ -2356,7 +2356,7 @@ LIMIT 1";
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtPassWord;
-        private System.Windows.Forms.TextBox txtUerName;
+        private System.Windows.Forms.TextBox txtUserName;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.ComboBox cmbLine;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;

@@ -30,7 +30,7 @@ namespace openvpnlb.Tests {
             Assert.StartsWith("拨号失败: 拨号失败，错误代码: 691，", dialog);
             Assert.StartsWith("拨号失败，错误代码: 691，", Statuses.Last());
             Assert.True(Find<Button>(form, "butOK").Enabled);
-            Assert.True(Find<TextBox>(form, "txtUerName").Enabled);
+            Assert.True(Find<TextBox>(form, "txtUserName").Enabled);
             Assert.True(form.Visible);
             Assert.Equal(string.Empty, ReadState("rasdial.connected"));
         }

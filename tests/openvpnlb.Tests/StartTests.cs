@@ -13,7 +13,7 @@ namespace openvpnlb.Tests {
             fun.Set_UserInfo_Config("alice", "alice123");
 
             frmMain second = Open();
-            Assert.Equal("alice", Find<TextBox>(second, "txtUerName").Text);
+            Assert.Equal("alice", Find<TextBox>(second, "txtUserName").Text);
             Assert.Equal("alice123", Find<TextBox>(second, "txtPassWord").Text);
             Assert.True(Find<RadioButton>(second, "radioButtonProxyForeign").Checked);
             Assert.False(Find<RadioButton>(second, "radioButtonProxyGlobal").Checked);

@@ -65,7 +65,7 @@ namespace openvpnlb.Tests {
         protected void Connect(frmMain form, string line, string userName, string password) {
             ComboBox cmbLine = Find<ComboBox>(form, "cmbLine");
             cmbLine.SelectedIndex = cmbLine.FindStringExact(line);
-            Find<TextBox>(form, "txtUerName").Text = userName;
+            Find<TextBox>(form, "txtUserName").Text = userName;
             Find<TextBox>(form, "txtPassWord").Text = password;
             Statuses.Clear();
             Find<Button>(form, "butOK").PerformClick();
