@@ -29,7 +29,7 @@ namespace openvpnlb {
         [DllImport("dwmapi.dll")]
         private static extern int DwmSetWindowAttribute(IntPtr hwnd, int attr, ref int attrValue, int attrSize);
 
-        public delegate void Updatenotify(int x);
+        public delegate void Updatenotify(int state);
         public frmMain() {
             string userName = "";
             string passWord = "";
@@ -152,9 +152,9 @@ namespace openvpnlb {
         }
 
         public Updatenotify updatenotify;
-        public void UpdatenotifyMethod(int x) {
+        public void UpdatenotifyMethod(int state) {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
-            switch (x) {
+            switch (state) {
                 case 0:
                     notifyIcon1.Icon = notifyIcon1.Icon;
                     break;
@@ -864,10 +864,10 @@ namespace openvpnlb {
 
         private void showInfoByElements(IEnumerable<XElement> elements) {
             IList<Linechannel> serverlist = new List<Linechannel>();
-            Linechannel linechannelcus = new Linechannel();
-            linechannelcus.ChannelName = "请先选择线路连接";
-            linechannelcus.ChannelType = "abc";
-            serverlist.Add(linechannelcus);
+            Linechannel placeholderChannel = new Linechannel();
+            placeholderChannel.ChannelName = "请先选择线路连接";
+            placeholderChannel.ChannelType = "abc";
+            serverlist.Add(placeholderChannel);
             foreach (var ele in elements) {
                 Linechannel linechannel = new Linechannel();
                 linechannel.ChannelName = ele.Attribute("Name").Value;
@@ -1042,12 +1042,12 @@ namespace openvpnlb {
             }
         }
 
-        public void ThreadMethodConnecttoServers(bool a) {
-            ThreadMethodConnecttoServers(a, txtServerIP.Text.ToString(), GetRadioButton(panel1).Text.ToLower(), txtUserName.Text.ToString(), txtPassWord.Text.ToString(), GetSelectedProxyRouteMode());
+        public void ThreadMethodConnecttoServers(bool isOpenvpn) {
+            ThreadMethodConnecttoServers(isOpenvpn, txtServerIP.Text.ToString(), GetRadioButton(panel1).Text.ToLower(), txtUserName.Text.ToString(), txtPassWord.Text.ToString(), GetSelectedProxyRouteMode());
         }
 
-        public void ThreadMethodConnecttoServers(bool a, string serverIp, string connType, string userName, string password, ProxyRouteMode routeMode) {
-            if (!a) {
+        public void ThreadMethodConnecttoServers(bool isOpenvpn, string serverIp, string connType, string userName, string password, ProxyRouteMode routeMode) {
+            if (!isOpenvpn) {
                 try {
                     new VPNHelper().CreateOrUpdateVPN("飞鸟代理", serverIp, connType, true);
                     SetStatusText("正在连接服务器...");
@@ -1247,8 +1247,8 @@ namespace openvpnlb {
             thread.Start();
         }
 
-        public void ThreadMethodDisConnecttoServers(bool a) {
-            if (!a) {
+        public void ThreadMethodDisConnecttoServers(bool isOpenvpn) {
+            if (!isOpenvpn) {
                 BeginInvoke(updatetoolstripstatusLabeltext, "正在断开连接...");
                 new VPNHelper().TryDisConnectVPN("飞鸟代理");
                 vpnConnected = false;
