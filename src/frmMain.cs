@@ -31,15 +31,11 @@ namespace openvpnlb {
 
         public delegate void Updatenotify(int state);
         public frmMain() {
-            string userName = "";
-            string passWord = "";
             InitializeComponent();
             ApplyModernChrome();
             LoadProxyModeConfig();
-            userName = fun.Get_UserId_Config();
-            passWord = fun.Get_PassWord_Config();
-            txtUserName.Text = userName;
-            txtPassWord.Text = passWord;
+            txtUserName.Text = fun.Get_UserId_Config();
+            txtPassWord.Text = fun.Get_PassWord_Config();
             isLoadingProxyMode = false;
         }
 
@@ -153,7 +149,6 @@ namespace openvpnlb {
 
         public Updatenotify updatenotify;
         public void UpdatenotifyMethod(int state) {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
             switch (state) {
                 case 0:
                     notifyIcon1.Icon = notifyIcon1.Icon;
@@ -479,8 +474,7 @@ namespace openvpnlb {
         }
 
         private string GetTapAdapterName() {
-            NetworkInterface[] allNetworkInterfaces = NetworkInterface.GetAllNetworkInterfaces();
-            foreach (NetworkInterface current in allNetworkInterfaces) {
+            foreach (NetworkInterface current in NetworkInterface.GetAllNetworkInterfaces()) {
                 if (current.NetworkInterfaceType == NetworkInterfaceType.Loopback)
                     continue;
 
@@ -811,8 +805,7 @@ namespace openvpnlb {
             foreach (string url in ServerListUrls) {
                 try {
                     XElement xe = LoadXElementWithTimeout(url);
-                    IEnumerable<XElement> result = from ele in xe.Elements("channel") select ele;
-                    showInfoByElements(result);
+                    showInfoByElements(xe.Elements("channel"));
                     return;
                 } catch {
                     continue;
@@ -927,17 +920,16 @@ namespace openvpnlb {
         public static string GetTagValue(string str, string tag) {
             string pattern = string.Format(@"<{0}[^>]*?>(?<Text>[^<]*)</{1}>", tag, tag);
             Match match = Regex.Match(str, pattern, RegexOptions.IgnoreCase);
-            string text = match.Groups["Text"].Value;
-            return text;
+            return match.Groups["Text"].Value;
         }
 
         private void butOK_Click(object sender, EventArgs e) {
             BeginInvoke(updatecontrolsenableordisable, false);
             string selectLineChannel = GetRadioButton(panel1).Text.ToLower();
             bool isOpenvpn = selectLineChannel.Contains("openvpn");
-            string serverIp = txtServerIP.Text.ToString();
-            string userName = txtUserName.Text.ToString();
-            string password = txtPassWord.Text.ToString();
+            string serverIp = txtServerIP.Text;
+            string userName = txtUserName.Text;
+            string password = txtPassWord.Text;
             ProxyRouteMode routeMode = GetSelectedProxyRouteMode();
             Thread thread = new Thread(delegate () {
                 lock (connectionLock) {
@@ -1043,7 +1035,7 @@ namespace openvpnlb {
         }
 
         public void ThreadMethodConnecttoServers(bool isOpenvpn) {
-            ThreadMethodConnecttoServers(isOpenvpn, txtServerIP.Text.ToString(), GetRadioButton(panel1).Text.ToLower(), txtUserName.Text.ToString(), txtPassWord.Text.ToString(), GetSelectedProxyRouteMode());
+            ThreadMethodConnecttoServers(isOpenvpn, txtServerIP.Text, GetRadioButton(panel1).Text.ToLower(), txtUserName.Text, txtPassWord.Text, GetSelectedProxyRouteMode());
         }
 
         public void ThreadMethodConnecttoServers(bool isOpenvpn, string serverIp, string connType, string userName, string password, ProxyRouteMode routeMode) {
@@ -1084,7 +1076,7 @@ namespace openvpnlb {
                     BeginInvoke(updatetoolstripstatusLabeltext, "获取线路地址...");
                     BeginInvoke(updatenotify, 1);
                     string serverip = Dns.GetHostAddresses(serverIp)[0].ToString();
-                    string serverport = txtPort.Text.ToString();
+                    string serverport = txtPort.Text;
                     BeginInvoke(updatetoolstripstatusLabeltext, "开启代理...");
                     string obfsproxyParameter = string.Format("obfs2 socks 127.0.0.1:{0}", new Random().Next(10000, 59999));
                     obfsProxyProcess = new Process();
@@ -1215,7 +1207,7 @@ namespace openvpnlb {
             BeginInvoke(updatenotify, 2);
             vpnConnected = true;
             BeginInvoke((MethodInvoker)RefreshConnectionButtonStyles);
-            LoadAccountExpireTimeAsync(txtUserName.Text.ToString());
+            LoadAccountExpireTimeAsync(txtUserName.Text);
             if (!openVpnRoutesApplied) {
                 openVpnRoutesApplied = true;
                 ApplySelectedRouteMode(true);
